@@ -1,0 +1,4 @@
+/// <summary>
+/// A player's part in the next serve.
+/// </summary>
+public enum PlayerState { serving, waitingForServe }
