@@ -46,6 +46,12 @@ public class TennisTests
 		Assert.False(game.ball.GetComponent<Rigidbody>().isKinematic);
 		Assert.Same(game.player, game.ball.owner);
 		Assert.Contains("Player model animation", output.ToString());
+	}
+
+	[Fact]
+	public void ServeCrossingTheNetPutsTheBallInPlay()
+	{
+		Do("start", "wait 5");
 		Assert.Equal(GameState.serving, game.gameState);
 		Do("cross");
 		Assert.Equal(GameState.ballInPlay, game.gameState);
