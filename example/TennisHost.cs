@@ -101,7 +101,7 @@ public static class TennisHost
 			case "start": manager.StartGameFromButton(); break;
 			case "wait" when Number(word, 1, out float seconds): FrameLoop.Run(seconds); break;
 			case "cross": GameObject.Find("Net line").SendMessage("OnTriggerEnter", ball.GetComponent<Collider>()); break;
-			case "ground": ball.SendMessage("OnCollisionEnter", new Collision { other = Contact("Ground") }); break;
+			case "ground": ball.SendMessage("OnCollisionEnter", new Collision { collider = Contact("Ground") }); break;
 			case "net": ball.SendMessage("OnTriggerEnter", Contact("Net")); break;
 			case "out": ball.SendMessage("OnTriggerEnter", Contact("Out")); break;
 			case "heading-out": GameObject.Find("Look-ahead").SendMessage("OnTriggerEnter", Contact("Out")); break;

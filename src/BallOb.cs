@@ -79,7 +79,7 @@ public class BallOb : MonoBehaviour
     void OnCollisionEnter(Collision collision)
     {
         // A ball dropping after hitting the net must not also score off the ground.
-        if (collision.other.name == "Ground" && !hasHitNet)
+        if (collision.collider.name == "Ground" && !hasHitNet)
         {
 
             GameManager.instance.WinGround(owner);

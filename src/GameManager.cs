@@ -132,6 +132,7 @@ public class GameManager : MonoBehaviour {
 		yield return new WaitForSeconds (1);
 
 		ball.HideBall (true);
+		ball.GetComponent<Rigidbody> ().isKinematic = true;
 
 		PlayerMove server;
 		PlayerMove receiver;

@@ -101,7 +101,7 @@ namespace UnityEngine
 		public void SetTrigger(string trigger) => Console.WriteLine(name + " animation: " + trigger);
 	}
 
-	public class Collision { public Collider other; }
+	public class Collision { public Collider collider; }
 
 	public struct Bounds { public Vector3 center; }
 

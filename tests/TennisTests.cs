@@ -61,7 +61,9 @@ public class TennisTests
 	public void GroundBallScoresForItsHitterWhoServesNext()
 	{
 		Rally();
-		Do("ground", "wait 6");
+		Do("ground", "wait 2");
+		Assert.True(game.ball.GetComponent<Rigidbody>().isKinematic);
+		Do("wait 4");
 		Assert.Equal((1, 0), Score());
 		Assert.True(game.player.isServer);
 		Assert.Equal(GameState.serving, game.gameState);
