@@ -103,7 +103,7 @@ namespace UnityEngine
 
 	public class Collision { public Collider collider; }
 
-	public struct Bounds { public Vector3 center; }
+	public struct Bounds { }
 
 	public struct Vector3
 	{
@@ -112,7 +112,6 @@ namespace UnityEngine
 		public static Vector3 down => new Vector3(0, -1, 0);
 		public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
 		public Vector3 normalized => magnitude > 0 ? this * (1 / magnitude) : this;
-		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 	}
