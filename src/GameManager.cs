@@ -258,14 +258,14 @@ public class GameManager : MonoBehaviour {
 
 	}
 
-	public void WinGround (PlayerMove playerHowWonPoint)
+	public void WinGround (PlayerMove playerWhoWonPoint)
 	{
 		if (gameState != GameState.ballInPlay)
 			return;
 
 		gameState = GameState.ballOut;
 
-		if (playerHowWonPoint.CompareTag ("PlayerTeam")) 
+		if (playerWhoWonPoint.CompareTag ("PlayerTeam")) 
 		{
 			score.player1Score++;
 			ShowPointsScoredNotification ("Point P1");
@@ -301,7 +301,7 @@ public class GameManager : MonoBehaviour {
 			}
 		}
 
-		StartCoroutine (ServeInGame (playerHowWonPoint));
+		StartCoroutine (ServeInGame (playerWhoWonPoint));
 
 	}
 
