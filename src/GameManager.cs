@@ -330,10 +330,9 @@ public class GameManager : MonoBehaviour {
 		string id = "Example_3_Points";
 		float duration = 1f;
 		bool addToQueue = true;
-		string text = _message;
 		string notificationDataString = "myMessage";
 
-		DoozyUI.UIManager.ShowNotification(id, duration, addToQueue, text, notificationDataString);
+		DoozyUI.UIManager.ShowNotification(id, duration, addToQueue, _message, notificationDataString);
 
 	}
 
