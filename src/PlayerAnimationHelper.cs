@@ -56,7 +56,7 @@ public class PlayerAnimationHelper : MonoBehaviour {
         }
         else
         {
-            float randomNumber = Random.Range(0, 2);
+            int randomNumber = Random.Range(0, 2);
 
             if (randomNumber == 0)
                 animator.SetTrigger("ForeHand");
