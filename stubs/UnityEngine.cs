@@ -150,7 +150,7 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (int n = (int)MathF.Round(seconds / Time.deltaTime); n > 0; n--)
+			for (int n = Frames(seconds); n > 0; n--)
 			{
 				List<MonoBehaviour> scripts = GameObject.live.SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
 				List<MonoBehaviour> fresh = scripts.FindAll(s => started.Add(s));
@@ -168,6 +168,8 @@ namespace UnityEngine
 			}
 		}
 
+		static int Frames(float seconds) => (int)MathF.Round(seconds / Time.deltaTime);
+
 		internal static void Call(Component script, string methodName, object value)
 		{
 			MethodInfo method = script.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -180,7 +182,7 @@ namespace UnityEngine
 		internal static void Resume(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine.MoveNext())
-				waiting.Add((owner, routine, frame + (routine.Current is WaitForSeconds wait ? (int)MathF.Round(wait.seconds / Time.deltaTime) : 1)));
+				waiting.Add((owner, routine, frame + (routine.Current is WaitForSeconds wait ? Frames(wait.seconds) : 1)));
 		}
 	}
 }
